@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using jaltalia.工具库;
-using static jaltalia.工具库.判定工具;
 
 
 public class 门 : MonoBehaviour

@@ -3,7 +3,6 @@ using UnityEngine;
 using jaltalia.工具库;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
-using 凌依.归档文件;
 using UnityEngine.Android;
 
 public class 设置UI位置 : MonoBehaviour

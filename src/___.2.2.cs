@@ -59,7 +59,7 @@ public class 服务器 : MonoBehaviour, 客户端类.客户端输出接口
     }
     public void 发送注册请求(string 玩家名)
     {
-       发送信息("", 玩家名);
+       发送信息("注册", 玩家名);
     }
     public void 发送找回账号申请(string 玩家名, string md5值)
     {
@@ -67,7 +67,7 @@ public class 服务器 : MonoBehaviour, 客户端类.客户端输出接口
     }
     public void 发送时间排行榜数据请求(string 玩家名)
     {
-       发送信息("",玩家名);
+       发送信息("时长排行榜",玩家名);
 
     }
 

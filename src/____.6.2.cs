@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using LitJson;
-using 凌依.归档文件;
 
 
 public class 版本信息 : MonoBehaviour
