@@ -61,6 +61,39 @@ public static class 场景搭建
         return 碰撞;
     }
 
+    /// <summary>An enemy of the kind, with its trigger that finds targets, its alert mark 警示 and its 攻击点.</summary>
+    public static T 造敌人<T>(Vector3 位置, Transform 父级) where T : 敌人
+    {
+        GameObject 对象 = 物体(typeof(T).Name, 父级, 位置, typeof(SpriteRenderer), typeof(Rigidbody2D), typeof(Animator), typeof(T));
+        对象.tag = "NPC";
+        对象.layer = 层("NPC");
+        盒子(对象, 0.8f, 1);
+        Animator 动画器 = 对象.GetComponent<Animator>();
+        动画器.AddState("站立", 1, "跑");
+        动画器.AddState("跑");
+        动画器.AddState("死亡");
+        动画器.AddTransition("死亡", "死亡");
+        T 敌人 = 对象.GetComponent<T>();
+        敌人.speed = 1.5f;
+        敌人.生命 = 1;
+        敌人.攻击间隔 = 1;
+        敌人.攻击距离 = 1;
+        敌人.攻击伤害 = 1;
+        敌人.技能距离 = 1;
+        GameObject 检测 = 物体("检测", 对象.transform, Vector3.zero);
+        检测.layer = 层("检测");
+        检测.AddComponent<CircleCollider2D>().radius = 3;
+        检测.GetComponent<CircleCollider2D>().isTrigger = true;
+        GameObject 警示 = 物体("警示", 对象.transform, new Vector3(0, 1, 0), typeof(SpriteRenderer), typeof(Animator));
+        警示.GetComponent<Animator>().AddState("警示", 0.5f);
+        警示.SetActive(false);
+        GameObject 攻击点 = 物体("攻击点", 对象.transform, new Vector3(0.6f, 0, 0), typeof(攻击点));
+        攻击点.layer = 层("检测");
+        攻击点.GetComponent<攻击点>().敌人属性 = 敌人;
+        盒子(攻击点, 0.5f, 0.8f, true);
+        return 敌人;
+    }
+
     /// <summary>The object kept across scenes: 保留物体, 服务器 and 广告 (a later copy destroys itself).</summary>
     static void 保留()
     {
@@ -69,7 +102,7 @@ public static class 场景搭建
         对象.GetComponent<服务器>().服务器端口 = 服务器端口;
     }
 
-    static void 入口()
+    public static void 入口()
     {
         保留();
         GameManager 管理 = 物体("GameManager", null, Vector3.zero, typeof(GameManager)).GetComponent<GameManager>();
@@ -130,7 +163,7 @@ public static class 场景搭建
         按钮("退出", 画布, 管理.退出游戏);
     }
 
-    static void 关卡()
+    public static void 关卡()
     {
         保留();
         GameManager 管理 = 物体("GameManager", null, Vector3.zero, typeof(GameManager)).GetComponent<GameManager>();
@@ -215,35 +248,9 @@ public static class 场景搭建
         盒子(平台, 2, 1.2f, true);
         盒子(物体("碰撞器", 平台.transform, Vector3.zero, typeof(SpriteRenderer)), 2, 0.2f).gameObject.layer = 层("平台");
 
-        GameObject 敌人对象 = 物体("敌人", null, new Vector3(4, 0, 0), typeof(SpriteRenderer), typeof(Rigidbody2D), typeof(Animator), typeof(敌人));
-        敌人对象.tag = "NPC";
-        敌人对象.layer = 层("NPC");
-        盒子(敌人对象, 0.8f, 1);
-        Animator 敌人动画器 = 敌人对象.GetComponent<Animator>();
-        敌人动画器.AddState("站立", 1, "跑");
-        敌人动画器.AddState("跑");
-        敌人动画器.AddState("死亡");
-        敌人动画器.AddTransition("死亡", "死亡");
-        敌人 敌人 = 敌人对象.GetComponent<敌人>();
-        敌人.speed = 1.5f;
-        敌人.生命 = 1;
-        敌人.攻击间隔 = 1;
-        敌人.攻击距离 = 1;
-        敌人.攻击伤害 = 1;
-        敌人.技能距离 = 1;
+        敌人 敌人 = 造敌人<敌人>(new Vector3(4, 0, 0), null);
         敌人.目标A = 物体("目标A", null, new Vector3(2, 0, 0)).transform;
         敌人.目标B = 物体("目标B", null, new Vector3(7, 0, 0)).transform;
-        GameObject 检测 = 物体("检测", 敌人对象.transform, Vector3.zero);
-        检测.layer = 层("检测");
-        检测.AddComponent<CircleCollider2D>().radius = 3;
-        检测.GetComponent<CircleCollider2D>().isTrigger = true;
-        GameObject 警示 = 物体("警示", 敌人对象.transform, new Vector3(0, 1, 0), typeof(SpriteRenderer), typeof(Animator));
-        警示.GetComponent<Animator>().AddState("警示", 0.5f);
-        警示.SetActive(false);
-        GameObject 攻击点 = 物体("攻击点", 敌人对象.transform, new Vector3(0.6f, 0, 0), typeof(攻击点));
-        攻击点.layer = 层("检测");
-        攻击点.GetComponent<攻击点>().敌人属性 = 敌人;
-        盒子(攻击点, 0.5f, 0.8f, true);
 
         GameObject 关卡面板 = 面板("关卡信息", 画布);
         关卡排行榜 排行 = 关卡面板.AddComponent<关卡排行榜>();

@@ -42,12 +42,15 @@ static class 游戏
         PlayerLoop.Step();
     }
 
-    /// <summary>Objects built by the test as a scene holds them (fields set before Awake), then started.</summary>
-    public static void 搭建(Action 内容)
+    /// <summary>Objects built by the test as a scene holds them (fields set before Awake), then started;
+    /// with 关卡, in the example's level beside its objects.</summary>
+    public static void 搭建(Action 内容, bool 关卡 = false)
     {
         重置();
-        SceneManager.RegisterScene("测试", 内容);
-        SceneManager.LoadScene(0);
+        场景搭建.服务器端口 = 空闲端口();
+        场景搭建.注册场景();
+        SceneManager.RegisterScene("测试", () => { if (关卡) 场景搭建.关卡(); 内容(); });
+        SceneManager.LoadScene(3);
         PlayerLoop.Step();
         PlayerLoop.Step();
     }
