@@ -71,7 +71,7 @@ public static class 场景搭建
         Animator 动画器 = 对象.GetComponent<Animator>();
         动画器.AddState("站立", 1, "跑");
         动画器.AddState("跑");
-        动画器.AddState("死亡");
+        动画器.AddState("死亡", 0.5f, null, 0, new AnimationEvent { time = 0, functionName = "死亡处理" });
         动画器.AddTransition("死亡", "死亡");
         T 敌人 = 对象.GetComponent<T>();
         敌人.speed = 1.5f;
