@@ -91,6 +91,7 @@ namespace UnityEngine
         public Component AddComponent(Type type)
         {
             Component c = (Component)Activator.CreateInstance(type, true);
+            World.Serialized(c);
             c.go = this;
             components.Add(c);
             World.Wake(c);

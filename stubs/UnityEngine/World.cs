@@ -250,6 +250,7 @@ namespace UnityEngine
             foreach (Component c in source.components.Where(c => !(c is Transform) && !c.destroyed))
             {
                 Component copy = (Component)Activator.CreateInstance(c.GetType(), true);
+                Serialized(copy);
                 copy.go = go;
                 go.components.Add(copy);
                 map[c] = copy;
@@ -258,6 +259,20 @@ namespace UnityEngine
             foreach (Transform child in source.transform.children.Where(c => !c.destroyed))
                 Copy(child.gameObject, go.transform, map, pairs);
             return go;
+        }
+
+        /// <summary>As Unity's serializer leaves a script: no public or [SerializeField] string, list or array is null.</summary>
+        internal static void Serialized(object o)
+        {
+            if (o.GetType().Assembly == typeof(World).Assembly) return;
+            for (Type t = o.GetType(); t != null && t != typeof(MonoBehaviour); t = t.BaseType)
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    if (f.GetValue(o) == null && (f.IsPublic || f.IsDefined(typeof(SerializeField))))
+                    {
+                        if (f.FieldType == typeof(string)) f.SetValue(o, "");
+                        else if (f.FieldType.IsArray) f.SetValue(o, Array.CreateInstance(f.FieldType.GetElementType(), 0));
+                        else if (typeof(IList).IsAssignableFrom(f.FieldType)) f.SetValue(o, Activator.CreateInstance(f.FieldType));
+                    }
         }
 
         /// <summary>Engine components copy all their settings; scripts copy what Unity serializes (public or [SerializeField]).</summary>
