@@ -9,7 +9,9 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
+using System.Text.Encodings.Web;
 using System.Text.Json;
+using System.Text.Unicode;
 using System.Threading;
 
 namespace GameServer
@@ -17,6 +19,7 @@ namespace GameServer
     public class 游戏服务器
     {
         const string 前置 = "<前置>";
+        static readonly JsonSerializerOptions 原文 = new JsonSerializerOptions { Encoder = JavaScriptEncoder.Create(UnicodeRanges.All) };
         readonly string 最新版本, 更新内容;
         readonly Dictionary<string, string> 救援代码 = new Dictionary<string, string>();
         readonly Dictionary<string, (int 分钟, long 注册日期)> 在线 = new Dictionary<string, (int, long)>();
@@ -169,7 +172,7 @@ namespace GameServer
                             var 排行 = 在线.OrderByDescending(r => r.Value.分钟).Take(150).ToList();
                             回复.Add($"时长排行榜-A1{前置}{排行.FindIndex(r => r.Key == 主体) + 1}");
                             回复.AddRange(排行.Select(r => $"时长排行榜-A2{前置}" + JsonSerializer.Serialize(
-                                new { 名称 = r.Key, 时长 = r.Value.分钟, 注册日期 = r.Value.注册日期 })));
+                                new { 名称 = r.Key, 时长 = r.Value.分钟, 注册日期 = r.Value.注册日期 }, 原文)));
                         }
                         break;
                     case "在线时长":
@@ -190,6 +193,6 @@ namespace GameServer
         }
 
         static string 关卡信息(string 玩家, (float 时长, long 日期) 记录) =>
-            JsonSerializer.Serialize(new { 玩家 = 玩家, 通关日期 = 记录.日期, 时长 = 记录.时长 });
+            JsonSerializer.Serialize(new { 玩家 = 玩家, 通关日期 = 记录.日期, 时长 = 记录.时长 }, 原文);
     }
 }
