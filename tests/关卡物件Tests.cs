@@ -13,6 +13,12 @@ public class 关卡物件Tests
         运行(0.1f);
     }
     static string 旁白 => 旁白系统.实例化.文本显示.text;
+    static bool 旁白显示中 => 旁白系统.实例化.文本显示.transform.parent.gameObject.activeSelf;
+    static void 再进(float x)
+    {
+        走到(-8);
+        走到(x);
+    }
     static T 触发物<T>(string 名称, float x, float 宽 = 1) where T : Component
     {
         GameObject 对象 = 物体(名称, new Vector3(x, 0, 0), typeof(SpriteRenderer), typeof(T));
@@ -152,23 +158,20 @@ public class 关卡物件Tests
         运行(1.3f);
         Assert.Equal("第二句", 旁白);
         运行(1.3f);
-        Assert.False(旁白系统.实例化.文本显示.transform.parent.gameObject.activeSelf);
-        走到(-8);
-        走到(-11);
+        Assert.False(旁白显示中);
+        再进(-11);
         Assert.Equal("再见", 旁白);
         运行(1.3f);
-        走到(-8);
-        走到(-11);
-        Assert.False(旁白系统.实例化.文本显示.transform.parent.gameObject.activeSelf);
+        再进(-11);
+        Assert.False(旁白显示中);
 
         走到(-15);
         Assert.Equal("再见", 旁白);
         走到(-13);
         Assert.Equal("没钥匙", 旁白);
         运行(1.3f);
-        走到(-8);
-        走到(-13);
-        Assert.True(旁白系统.实例化.文本显示.transform.parent.gameObject.activeSelf);
+        再进(-13);
+        Assert.True(旁白显示中);
         旁白系统.实例化.触发条件.Add("钥匙");
         运行(1.3f);
         走到(-15);

@@ -124,14 +124,12 @@ namespace UnityEngine
     public class Behaviour : Component
     {
         public bool enabled { get; set; } = true;
-        public bool isActiveAndEnabled => enabled && go.activeInHierarchy;
     }
 
     public class MonoBehaviour : Behaviour
     {
         internal bool awoken, started;
         public Coroutine StartCoroutine(IEnumerator routine) => World.StartCoroutine(this, routine);
-        public void StopAllCoroutines() => World.coroutines.RemoveAll(c => c.owner == this);
     }
 
     public class ScriptableObject : Object
@@ -141,7 +139,7 @@ namespace UnityEngine
 
     public enum Space { World, Self }
 
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         Vector3 lp;
         Quaternion lr = Quaternion.identity;
@@ -199,7 +197,6 @@ namespace UnityEngine
 
         public int childCount => children.Count(c => !c.destroyed);
         public Transform GetChild(int index) => children.Where(c => !c.destroyed).ElementAt(index);
-        public IEnumerator GetEnumerator() => children.Where(c => !c.destroyed).ToList().GetEnumerator();
 
         public Transform Find(string path)
         {
