@@ -31,12 +31,13 @@ static class 游戏
         Application.persistentDataPath = Directory.CreateTempSubdirectory().FullName;
     }
 
-    /// <summary>The example's build, started at the scene given.</summary>
-    public static void 开始(int 场景 = 0, int 端口 = 0)
+    /// <summary>The example's build, started at the scene given; a test scene, when given, is added after it.</summary>
+    public static void 开始(int 场景 = 0, int 端口 = 0, Action 测试场景 = null)
     {
         重置();
         场景搭建.服务器端口 = 端口 == 0 ? 空闲端口() : 端口;
         场景搭建.注册场景();
+        if (测试场景 != null) SceneManager.RegisterScene("测试", 测试场景);
         SceneManager.LoadScene(场景);
         PlayerLoop.Step();
         PlayerLoop.Step();
@@ -44,16 +45,8 @@ static class 游戏
 
     /// <summary>Objects built by the test as a scene holds them (fields set before Awake), then started;
     /// with 关卡, in the example's level beside its objects.</summary>
-    public static void 搭建(Action 内容, bool 关卡 = false)
-    {
-        重置();
-        场景搭建.服务器端口 = 空闲端口();
-        场景搭建.注册场景();
-        SceneManager.RegisterScene("测试", () => { if (关卡) 场景搭建.关卡(); 内容(); });
-        SceneManager.LoadScene(3);
-        PlayerLoop.Step();
-        PlayerLoop.Step();
-    }
+    public static void 搭建(Action 内容, bool 关卡 = false) =>
+        开始(3, 0, () => { if (关卡) 场景搭建.关卡(); 内容(); });
 
     public static void 运行(float 秒) => PlayerLoop.Run(秒);
 
