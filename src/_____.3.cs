@@ -33,7 +33,7 @@ public class 尖刺触发器 : MonoBehaviour
             销毁();
         }else if (collision.tag == "NPC")
         {
-            collision.GetComponent<敌人>().生命 -= 伤害;
+            collision.GetComponent<攻击>().命中(伤害);
             销毁();
         }
         else if (collision.tag == "陷阱")

@@ -33,20 +33,14 @@ public class 关卡物件Tests
     public void G8_地刺伤人推开_尖刺飞行命中或过射程消失_制导_复活后重置()
     {
         尖刺陷阱 陷阱 = null;
+        敌人 敌人 = null;
         搭建(() =>
         {
             触发物<地刺>("地刺", -9, 0.5f);
-            陷阱 = 触发物<尖刺陷阱>("陷阱", -14);
-            陷阱.行动 = 尖刺陷阱.行动轨迹.负x;
-            陷阱.尖刺速度 = 10;
-            foreach (float y in new[] { 0f, 3f })
-            {
-                GameObject 刺 = 场景搭建.物体("刺", 陷阱.transform, new Vector3(4, y, 0), typeof(BoxCollider2D), typeof(尖刺触发器));
-                刺.GetComponent<BoxCollider2D>().isTrigger = true;
-                刺.GetComponent<尖刺触发器>().伤害 = 1;
-                刺.GetComponent<尖刺触发器>().射程 = 4;
-                陷阱.尖刺.Add(刺.transform);
-            }
+            陷阱 = 尖刺(-14, new Vector3(4, 0, 0), new Vector3(4, 3, 0));
+            敌人 = 找<敌人>();
+            敌人.生命 = 2;
+            尖刺(4, new Vector3(2, 0, 0), new Vector3(4, 0, 0));
         }, 关卡: true);
         走到(-8.8f);
         Assert.Equal(2, 玩家.生命);
@@ -69,6 +63,25 @@ public class 关卡物件Tests
         走到(-14);
         运行(0.1f);
         Assert.True(Vector3.Distance(陷阱.尖刺[1].position, 玩家.transform.position) < 4);
+        Assert.True(敌人.死亡);
+        Assert.DoesNotContain(敌人, GameManager.实例化.敌人集合);
+    }
+
+    /// <summary>A trap at x whose spikes, at these places beside it, fly toward -x.</summary>
+    static 尖刺陷阱 尖刺(float x, params Vector3[] 刺位置)
+    {
+        尖刺陷阱 陷阱 = 触发物<尖刺陷阱>("陷阱", x);
+        陷阱.行动 = 尖刺陷阱.行动轨迹.负x;
+        陷阱.尖刺速度 = 10;
+        foreach (Vector3 位置 in 刺位置)
+        {
+            GameObject 刺 = 场景搭建.物体("刺", 陷阱.transform, 位置, typeof(BoxCollider2D), typeof(尖刺触发器));
+            刺.GetComponent<BoxCollider2D>().isTrigger = true;
+            刺.GetComponent<尖刺触发器>().伤害 = 1;
+            刺.GetComponent<尖刺触发器>().射程 = 4;
+            陷阱.尖刺.Add(刺.transform);
+        }
+        return 陷阱;
     }
 
     [Fact]

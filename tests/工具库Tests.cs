@@ -42,6 +42,12 @@ public class 工具库Tests
         Assert.True(空间计算.获得方向(目标, 自身) < -1);
         空间计算.角度计算(目标, 自身, Vector3.up);
         Assert.True((自身.up - new Vector3(1, -1, 0).normalized).magnitude < 1e-3f);
+        自身.position = Vector3.zero;
+        空间计算.瞄准_三维前进(自身, new Vector3(5, 0, 0), Vector3.up, 1 / Time.deltaTime);
+        Assert.Equal(new Vector3(1, 0, 0), 自身.position);
+        自身.position = Vector3.zero;
+        空间计算.瞄准_二维前进(自身, new Vector3(3, 4, 0), 1 / Time.deltaTime);
+        Assert.Equal(new Vector3(0.6f, 0.8f, 0), 自身.position);
         Assert.Equal(new Vector2Int(3, 5), 空间计算.获取_周围2维坐标(new Vector2Int(3, 4))[0]);
         Assert.Equal(8, 空间计算.获取_周围2维坐标(new Vector2Int(3, 4)).Distinct().Count());
         Assert.Equal(new Vector3Int(1, 2, 0), 空间计算.坐标转换(new Vector2Int(1, 2)));

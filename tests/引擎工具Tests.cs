@@ -91,6 +91,7 @@ public class 引擎工具Tests
         Assert.Equal(0.3025f, 视觉3D.视觉信息(new[] { "敌人" })[0], 4);
         Assert.False(视觉3D.射线列表[0].gameObject.activeSelf);
 
+        眼.position = new Vector3(0, 1.5f, 1.5f);
         绘制圆 圆 = new 绘制圆(null, 眼, Color.red, 0.1f, 2, 4, true);
         圆.刷新();
         LineRenderer 线 = 眼.Find("范围").GetComponent<LineRenderer>();

@@ -247,9 +247,7 @@ namespace jaltalia.工具库.U3D渲染
                     float x = 半径 * Mathf.Cos(360f / 点数 * i * Mathf.Deg2Rad);
                     float y = 半径 * Mathf.Sin(360f / 点数 * i * Mathf.Deg2Rad);
 
-                    // The world z of the line is used as a local coordinate, so any offset from
-                    // the parent shifts the circle.
-                    线.SetPosition(i, new Vector3(x, y, 线.transform.position.z));
+                    线.SetPosition(i, new Vector3(x, y, 0));
 
                     }
                 
@@ -263,9 +261,7 @@ namespace jaltalia.工具库.U3D渲染
                     float x = 半径 * Mathf.Cos(360f / 点数 * i * Mathf.Deg2Rad);
                     float z = 半径 * Mathf.Sin(360f / 点数 * i * Mathf.Deg2Rad);
 
-                    // The 3D circle lies in the XZ plane. The world y of the line is written as
-                    // local y.
-                    线.SetPosition(i, new Vector3(x, 线.transform.position.y, z));
+                    线.SetPosition(i, new Vector3(x, 0, z));
 
                     }
                 }

@@ -92,12 +92,12 @@ namespace jaltalia.工具库.U3D空间计算 {
 
             // The object turns first, so the move below happens after the rotation for this frame.
             角度计算(自身, 目标坐标, 轴向);
-            自身.Translate(轴向 * Time.deltaTime * 速度, Space.World);
+            自身.Translate(轴向 * Time.deltaTime * 速度);
         }
         public static void 瞄准_二维前进(Transform 自身, Vector3 目标坐标, float 速度) {
 
             自身.eulerAngles = 角度计算_2d(自身.position, 目标坐标);
-            自身.Translate(Vector3.forward * Time.deltaTime * 速度, Space.World);
+            自身.Translate(Vector3.right * Time.deltaTime * 速度);
         }
 
         //插值转向
