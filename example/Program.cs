@@ -33,7 +33,7 @@ static class Program
             PlayerLoop.Step();
             Thread.Sleep((int)(PlayerLoop.frameTime * 1000));
             if (Time.unscaledTime < 等到) continue;
-            if (输入.IsCompleted) break;
+            if (输入.IsCompleted) Application.Quit();
             if (!输入.TryTake(out string 命令)) continue;
             string[] 词 = 命令.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
             if (词.Length == 0) continue;
@@ -51,7 +51,7 @@ static class Program
                         输入框.onEndEdit.Invoke(输入框.text);
                         break;
                     case "show": 显示(); break;
-                    case "quit": 结束 = true; break;
+                    case "quit": Application.Quit(); break;
                     default: Console.WriteLine($"? {命令}"); break;
                 }
             }

@@ -61,7 +61,8 @@ public static class 场景搭建
         return 碰撞;
     }
 
-    /// <summary>An enemy of the kind, with its trigger that finds targets, its alert mark 警示 and its 攻击点.</summary>
+    /// <summary>An enemy of the kind, with its trigger that finds targets, its alert mark 警示 and its 攻击点, on only
+    /// while the attack clip that the trigger "攻击" leads into plays.</summary>
     public static T 造敌人<T>(Vector3 位置, Transform 父级) where T : 敌人
     {
         GameObject 对象 = 物体(typeof(T).Name, 父级, 位置, typeof(SpriteRenderer), typeof(Rigidbody2D), typeof(Animator), typeof(T));
@@ -72,7 +73,10 @@ public static class 场景搭建
         动画器.AddState("站立", 1, "跑");
         动画器.AddState("跑");
         动画器.AddState("死亡", 0.5f, null, 0, new AnimationEvent { time = 0, functionName = "死亡处理" });
+        动画器.AddState("攻击", 0.3f, "跑");
+        动画器.AddActiveCurve("攻击", "攻击点");
         动画器.AddTransition("死亡", "死亡");
+        动画器.AddTransition("攻击", "攻击");
         T 敌人 = 对象.GetComponent<T>();
         敌人.speed = 1.5f;
         敌人.生命 = 1;
@@ -91,6 +95,7 @@ public static class 场景搭建
         攻击点.layer = 层("检测");
         攻击点.GetComponent<攻击点>().敌人属性 = 敌人;
         盒子(攻击点, 0.5f, 0.8f, true);
+        攻击点.SetActive(false);
         return 敌人;
     }
 
@@ -174,6 +179,7 @@ public static class 场景搭建
         foreach (string 格 in new[] { "1", "2", "3" }) 物体(格, 界面.血条.transform, Vector3.zero, typeof(RectTransform), typeof(Image), typeof(Animator));
         界面.游戏结束UI = 面板("游戏结束", 界面.transform);
         界面.复活按钮 = 文本("复活", 按钮("复活按钮", 界面.游戏结束UI.transform, 管理.主角复活).transform);
+        按钮("重新开始", 界面.游戏结束UI.transform, 管理.重置场景);
         界面.调试 = 文本("调试", 界面.transform);
         按钮("暂停", 画布, 界面.暂停Game);
         按钮("恢复", 画布, 界面.恢复Game);

@@ -25,16 +25,17 @@ static class 游戏
         return 端口;
     }
 
-    public static void 重置()
+    /// <summary>A fresh engine whose saved data is in the folder given, else in a new one.</summary>
+    public static void 重置(string 存档 = null)
     {
         PlayerLoop.Reset();
-        Application.persistentDataPath = Directory.CreateTempSubdirectory().FullName;
+        Application.persistentDataPath = 存档 ?? Directory.CreateTempSubdirectory().FullName;
     }
 
     /// <summary>The example's build, started at the scene given; a test scene, when given, is added after it.</summary>
-    public static void 开始(int 场景 = 0, int 端口 = 0, Action 测试场景 = null)
+    public static void 开始(int 场景 = 0, int 端口 = 0, Action 测试场景 = null, string 存档 = null)
     {
-        重置();
+        重置(存档);
         场景搭建.服务器端口 = 端口 == 0 ? 空闲端口() : 端口;
         场景搭建.注册场景();
         if (测试场景 != null) SceneManager.RegisterScene("测试", 测试场景);

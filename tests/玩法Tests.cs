@@ -135,7 +135,9 @@ public class 玩法Tests
         运行(0.6f);
         Assert.Null(GameObject.Find("警示"));
         运行(0.5f);
-        Assert.True(玩家.生命 < 3);
+        Assert.Equal(2, 玩家.生命);
+        运行(1);
+        Assert.Equal(1, 玩家.生命);
 
         敌人.命中(0.5f);
         Assert.Equal(0.5f, 敌人.生命);
@@ -147,5 +149,10 @@ public class 玩法Tests
         Assert.True(GameObject.Find("门").GetComponent<BoxCollider2D>().enabled);
         Assert.True(GameObject.Find("门").GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("打开门"));
         Assert.Equal("敌人清除,门已打开!", 文本("剩余敌人"));
+        玩家.transform.position = 敌人.transform.position + new Vector3(-3, 0, 0);
+        运行(0.5f);
+        玩家.transform.position = 敌人.transform.position;
+        运行(0.5f);
+        Assert.Equal(1, 玩家.生命);
     }
 }

@@ -18,6 +18,8 @@ public class 菜单与关卡Tests
 
         开始();
         PlayerPrefs.SetInt("场景序列号", 2);
+        Application.Quit();
+        开始(存档: Application.persistentDataPath);
         点击("继续");
         Assert.Equal("关卡2", SceneManager.GetActiveScene().name);
         开始();
@@ -56,8 +58,10 @@ public class 菜单与关卡Tests
         运行(0.1f);
         Assert.Equal(1, SceneManager.GetActiveScene().buildIndex);
         Assert.Equal(3, PlayerPrefs.GetInt("场景序列号"));
-        GameManager.实例化.重置场景();
+        找<玩家控制>().命中(5);
         运行(0.1f);
+        点击("重新开始");
+        Assert.Equal(1, SceneManager.GetActiveScene().buildIndex);
         Assert.Equal(3, 找<玩家控制>().生命);
         GameManager.实例化.返回主菜单();
         运行(0.1f);

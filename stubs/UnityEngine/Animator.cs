@@ -1,6 +1,6 @@
 // Stand-in for Unity's Animator. The host sets up what an animator controller asset would hold: states on
-// layers with clip lengths, the state that follows a clip, animation events, and the trigger or bool
-// parameters that lead into states. The frame loop advances every active animator.
+// layers with clip lengths, the state that follows a clip, animation events, a child that a clip keeps active,
+// and the trigger or bool parameters that lead into states. The frame loop advances every active animator.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -36,6 +36,7 @@ namespace UnityEngine
             public int layer;
             public float length;
             public AnimationEvent[] events;
+            public string active;
         }
         class Transition
         {
@@ -63,6 +64,9 @@ namespace UnityEngine
         /// <summary>Host side: a state on a layer; the first state of a layer is where it starts.</summary>
         public void AddState(string name, float length = 0, string next = null, int layer = 0, params AnimationEvent[] events) =>
             controller.states.Add(new State { name = name, length = length, next = next, layer = layer, events = events });
+
+        /// <summary>Host side: the child at the path is active only while the state's clip plays, as an IsActive curve makes it.</summary>
+        public void AddActiveCurve(string state, string path) => controller.states.First(s => s.name == state).active = path;
 
         /// <summary>Host side: a trigger, or a bool while true, leads into the state (only from the state named, if any).</summary>
         public void AddTransition(string parameter, string state, string from = null, int layer = 0) =>
@@ -123,6 +127,12 @@ namespace UnityEngine
                 if (!playing.TryGetValue(layer, out var now) || now.state != state || now.time != time) continue;
                 if (finished && state.next != null) playing[layer] = (Find(state.next, layer), 0, false);
                 else playing[layer] = (state, finished ? state.length : end, finished);
+            }
+            foreach (State s in controller.states.Where(s => s.active != null))
+            {
+                GameObject child = transform.Find(s.active)?.gameObject;
+                bool on = playing.TryGetValue(s.layer, out var p) && p.state == s && !p.done;
+                if (child != null && child.activeSelf != on) child.SetActive(on);
             }
         }
     }

@@ -64,7 +64,12 @@ namespace UnityEngine
         static string persistent, data;
         /// <summary>Raised by Quit; the host ends the run on it.</summary>
         public static event Action quitting;
-        public static void Quit() => quitting?.Invoke();
+        /// <summary>Writes PlayerPrefs, as Unity's player does at quit, then raises quitting.</summary>
+        public static void Quit()
+        {
+            PlayerPrefs.Save();
+            quitting?.Invoke();
+        }
         public static string persistentDataPath
         {
             get { persistent ??= Path.Combine(AppContext.BaseDirectory, "persistentData"); Directory.CreateDirectory(persistent); return persistent; }
