@@ -158,6 +158,8 @@ public class 敌人 : MonoBehaviour, 攻击
     IEnumerator 警戒()
     {
         警戒对象.SetActive(true);
+        // An animator just switched on has no clip until its first update.
+        yield return null;
         yield return new WaitForSeconds(警戒对象.GetComponent<Animator>().GetCurrentAnimatorClipInfo(0)[0].clip.length);
         警戒对象.SetActive(false);
     }

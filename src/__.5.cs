@@ -54,7 +54,7 @@ public class 广告 : MonoBehaviour,IUnityAdsListener
     void Start()
     {
         Advertisement.AddListener(this);
-        Advertisement.Initialize(gameID, (bool) this);
+        Advertisement.Initialize(gameID, Debug.isDebugBuild);
     }
 
     public void 播放广告()

@@ -45,9 +45,7 @@ public class 设置UI位置 : MonoBehaviour
         if (数据.字幕速度 == 0)
         {
             数据.字幕速度 = 12;
-            // This saves from the current UI, not from 数据, so the positions on screen at that
-            // moment are written back.
-            保存UI数据();
+            PlayerPrefs.SetString("UI坐标数据", jaltalia.工具库.序列化工具_U3D.序列化_U3D_Json(数据));
         }
         摇杆.anchoredPosition = 数据.摇杆记录;
         跳跃.anchoredPosition = 数据.跳跃记录;

@@ -54,8 +54,11 @@ public class 引擎工具Tests
         Assert.Single(物理检测.圆形碰撞检测(new Vector3(1.5f, 0, 0), 1.1f, 地面));
         Assert.Equal("盒", 物理检测.盒状碰撞检测(new Vector2(2.4f, 0), new Vector2(0.2f, 0.2f), Quaternion.identity)[0].name);
         Assert.Empty(物理检测.盒状碰撞检测(new Vector2(2.4f, 0), new Vector2(0.2f, 0.2f), Quaternion.identity, 地面));
+        Assert.Empty(物理检测.盒状碰撞检测(new Vector3(2.2f, 0, 0), new Vector3(0.4f, 0.4f, 0.4f), Quaternion.identity));
+        Assert.Empty(物理检测.盒状碰撞检测(new Vector3(3, 0, 1), new Vector3(0.4f, 0.4f, 0.4f), Quaternion.identity));
         Assert.Equal("盒", 物理检测.物理射线(new Vector3(10, 0, 0), Vector3.left, 20).transform.name);
         Assert.Equal("球", 物理检测.物理射线(new Vector2(10, 0), (Vector2)Vector3.left, 20, 地面).transform.name);
+        Assert.Equal(9.5f, 物理检测.物理射线(new Vector3(0, 0, -10), Vector3.forward, 20, 地面).distance, 3);
         Assert.Null(物理检测.物理射线(new Vector3(10, 5, 0), Vector3.left, 20).collider);
 
         Assert.Equal(2, 物理检测2D.圆形碰撞检测All(new Vector2(1.5f, 0), 1.1f).Length);
@@ -97,12 +100,14 @@ public class 引擎工具Tests
         LineRenderer 线 = 眼.Find("范围").GetComponent<LineRenderer>();
         Assert.Equal(5, 线.positionCount);
         Assert.Equal(new Vector3(0, 2, 0), 线.GetPosition(1));
+        Assert.Equal(0.1f, 线.endWidth);
         圆._2D = false;
         圆.刷新();
         Assert.Equal(new Vector3(0, 0, 2), 线.GetPosition(1));
         绘制线 直线 = new 绘制线(null, 眼, Color.red, 0.1f);
         直线.设置线(Vector3.zero, Vector3.one);
         Assert.Equal(Vector3.one, 直线.线.GetPosition(1));
+        Assert.Equal(0.1f, 直线.线.endWidth);
     }
 
     class 约等 : IEqualityComparer<float>

@@ -55,6 +55,7 @@ public class 玩法Tests
     public void G4_受伤_血条_死亡_三次存档点复活_再用广告复活()
     {
         开始(1);
+        Assert.False(UnityEngine.Advertisements.Advertisement.testMode);
         玩家.命中(1);
         Assert.Equal(2, 玩家.生命);
         Assert.False(存活("3"));

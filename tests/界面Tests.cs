@@ -62,10 +62,13 @@ public class 界面Tests
         设置 = 找<设置UI位置>();
         Assert.Equal(new Vector2(1500, 300), 设置.摇杆.anchoredPosition);
         Assert.Equal(0.5f, 设置.字幕速度.value, 3);
-        PlayerPrefs.SetString("UI坐标数据", "{\"字幕速度\":0}");
+        PlayerPrefs.SetString("UI坐标数据", "{\"摇杆记录\":{\"x\":1500,\"y\":300},\"字幕速度\":0}");
         GameManager.实例化.重置场景();
         运行(0.1f);
         Assert.Equal(12, 旁白系统.实例化.字速度);
+        UI坐标数据类 存 = JsonUtility.FromJson<UI坐标数据类>(PlayerPrefs.GetString("UI坐标数据"));
+        Assert.Equal(new Vector2(1500, 300), 存.摇杆记录);
+        Assert.Equal(12, 存.字幕速度);
     }
 
     [Fact]

@@ -53,9 +53,11 @@ namespace UnityEngine
         Dictionary<string, object> parameters = new Dictionary<string, object>();
         HashSet<string> triggers = new HashSet<string>();
         Dictionary<int, (State state, float time, bool done)> playing = new Dictionary<int, (State, float, bool)>();
+        bool updated;
 
         internal void Restart()
         {
+            updated = false;
             parameters = new Dictionary<string, object>();
             triggers = new HashSet<string>();
             playing = new Dictionary<int, (State, float, bool)>();
@@ -93,7 +95,8 @@ namespace UnityEngine
         }
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => new AnimatorStateInfo { state = Current(layerIndex)?.name };
-        public AnimatorClipInfo[] GetCurrentAnimatorClipInfo(int layerIndex) => Current(layerIndex) is State s && s.length > 0
+        /// <summary>None until the animator's first update since it was switched on, as in Unity.</summary>
+        public AnimatorClipInfo[] GetCurrentAnimatorClipInfo(int layerIndex) => updated && Current(layerIndex) is State s && s.length > 0
             ? new[] { new AnimatorClipInfo { clip = new AnimationClip { name = s.name, length = s.length } } }
             : new AnimatorClipInfo[0];
 
@@ -109,6 +112,7 @@ namespace UnityEngine
 
         internal void Advance(float dt)
         {
+            updated = true;
             foreach (Transition t in controller.transitions)
             {
                 State current = Current(t.layer);

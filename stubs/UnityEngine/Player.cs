@@ -167,6 +167,8 @@ namespace UnityEngine
     {
         public static void Log(object message) => Console.WriteLine(message);
         public static void LogError(object message) => Console.WriteLine(message);
+        /// <summary>A development build; the host sets it (a release build unless set).</summary>
+        public static bool isDebugBuild { get; set; }
         /// <summary>Draws for the editor only: nothing here.</summary>
         public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
     }

@@ -18,8 +18,14 @@ namespace UnityEngine.Advertisements
     {
         static readonly List<IUnityAdsListener> listeners = new List<IUnityAdsListener>();
         static bool initialized;
+        /// <summary>Host side: whether the game asked for test ads.</summary>
+        public static bool testMode { get; private set; }
 
-        public static void Initialize(string gameId, bool testMode) => initialized = true;
+        public static void Initialize(string gameId, bool testMode)
+        {
+            initialized = true;
+            Advertisement.testMode = testMode;
+        }
         public static void AddListener(IUnityAdsListener listener) => listeners.Add(listener);
         public static bool IsReady(string placementId) => initialized;
 
@@ -41,7 +47,7 @@ namespace UnityEngine.Advertisements
         internal static void Reset()
         {
             listeners.Clear();
-            initialized = false;
+            initialized = testMode = false;
         }
     }
 }

@@ -213,6 +213,7 @@ namespace jaltalia.工具库.U3D渲染
             线.transform.localPosition = Vector3.zero;
             线.transform.localRotation = Quaternion.identity;
             线.startWidth = 宽度;
+            线.endWidth = 宽度;
             this.宽度 = 宽度;
             this.色彩 = 色彩;
             线.startColor = 色彩;
@@ -242,6 +243,7 @@ namespace jaltalia.工具库.U3D渲染
                 // the angle step divides by zero.
                 线.positionCount = 点数 + 1;
                 线.startWidth = 宽度;
+                线.endWidth = 宽度;
                 for (int i = 0; i < 点数 + 1; i++)
                     {
                     float x = 半径 * Mathf.Cos(360f / 点数 * i * Mathf.Deg2Rad);
@@ -256,6 +258,7 @@ namespace jaltalia.工具库.U3D渲染
                 {
                 线.positionCount = 点数 + 1;
                 线.startWidth = 宽度;
+                线.endWidth = 宽度;
                 for (int i = 0; i < 点数 + 1; i++)
                     {
                     float x = 半径 * Mathf.Cos(360f / 点数 * i * Mathf.Deg2Rad);
@@ -283,6 +286,7 @@ namespace jaltalia.工具库.U3D渲染
             线.transform.localPosition = Vector3.zero;
             线.transform.localRotation = Quaternion.identity;
             线.startWidth = 宽度;
+            线.endWidth = 宽度;
             this.宽度 = 宽度;
             this.色彩 = 色彩;
             线.startColor = 色彩;

@@ -35,9 +35,9 @@ namespace jaltalia.工具库.物理检测
         /// <param name="长宽">盒子的长宽</param>
          /// <param name="角度">盒子的角度</param>
         /// <returns>返回被检测到的对象数组</returns>
-        public static Collider[] 盒状碰撞检测(Vector2 中心点, Vector2 长宽,Quaternion 角度)
+        public static Collider[] 盒状碰撞检测(Vector3 中心点, Vector3 长宽,Quaternion 角度)
             {
-            return Physics.OverlapBox(中心点, 长宽, 角度);
+            return Physics.OverlapBox(中心点, 长宽 / 2, 角度);
             }
         /// <summary>
         /// 盒状碰撞检测
@@ -47,9 +47,9 @@ namespace jaltalia.工具库.物理检测
         /// <param name="角度">盒子的角度</param>
         /// <param name="图层">检测的图层</param>
         /// <returns>返回被检测到的对象数组</returns>
-        public static Collider[] 盒状碰撞检测(Vector2 中心点, Vector2 长宽, Quaternion 角度,LayerMask 图层)
+        public static Collider[] 盒状碰撞检测(Vector3 中心点, Vector3 长宽, Quaternion 角度,LayerMask 图层)
             {
-            return Physics.OverlapBox(中心点, 长宽,角度,图层);
+            return Physics.OverlapBox(中心点, 长宽 / 2,角度,图层);
             }
 
         /// <summary>
@@ -74,7 +74,7 @@ namespace jaltalia.工具库.物理检测
         /// <param name="长度">绘制长度</param>
         /// <param name="图层">检测的图层</param>
         /// <returns>返回到的对象</returns>
-        public static RaycastHit 物理射线(Vector2 原点, Vector2 方向, float 长度,LayerMask 图层)
+        public static RaycastHit 物理射线(Vector3 原点, Vector3 方向, float 长度,LayerMask 图层)
             {
             RaycastHit hit;
             Physics.Raycast(原点, 方向, out hit, 长度, 图层);
