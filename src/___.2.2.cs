@@ -4,6 +4,7 @@ using System.Threading;
 using 凌依.网络工具;
 using System;
 using System.Linq;
+using System.Globalization;
 public class 服务器 : MonoBehaviour, 客户端类.客户端输出接口
 {
     public 客户端类 客户端;
@@ -54,7 +55,7 @@ public class 服务器 : MonoBehaviour, 客户端类.客户端输出接口
     }
     public void 发送排行榜信息请求(string 玩家名, float 通关时长, int 关卡id)
     {
-        string 信息 = "关卡排行榜提交-A<前置>" + 玩家名 + "," + 通关时长.ToString() + "," + 关卡id.ToString();
+        string 信息 = "关卡排行榜提交-A<前置>" + 玩家名 + "," + 通关时长.ToString(CultureInfo.InvariantCulture) + "," + 关卡id.ToString();
         客户端.发送消息(信息);
     }
     public void 发送注册请求(string 玩家名)
@@ -73,7 +74,7 @@ public class 服务器 : MonoBehaviour, 客户端类.客户端输出接口
 
     public void 发送关卡排行榜请求(int 关卡 ,float 分数)
     {
-        发送信息("关卡排行榜-A",关卡+","+分数);
+        发送信息("关卡排行榜-A",关卡+","+分数.ToString(CultureInfo.InvariantCulture));
     }
     public void 广告点击()
     {
@@ -283,7 +284,7 @@ public class 玩家在线时长排行榜
     public void 清理排后玩家()
     {
         排序();
-        while (this.信息.Count >= this.上限)
+        while (this.信息.Count > this.上限)
         {
             this.信息.Remove(this.信息[this.信息.Count - 1]);
         }

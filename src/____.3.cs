@@ -94,7 +94,7 @@ public class 注册页面 : MonoBehaviour
         else
         {
             未通过显示.text = "救援代码格式不正确!";
-            找回申请.SetActive(true);
+            找回申请.SetActive(false);
             未通过显示.gameObject.SetActive(true);
         }
     }

@@ -111,7 +111,9 @@ public class 尖刺陷阱 : MonoBehaviour
 
     private IEnumerator 制导(Transform 目标)
     {
-        while (阵亡数量 < 尖刺.Count)
+        int 复活次数 = GameManager.实例化.复活次数;
+        // 复活后停止追踪,由 Update 重置
+        while (阵亡数量 < 尖刺.Count && 复活次数 == GameManager.实例化.复活次数)
         {
             foreach (Transform 尖刺 in 尖刺)
             {

@@ -14,6 +14,7 @@ public class 旁白系统 : MonoBehaviour
     public float 字速度;
 
     private RectTransform 组件;
+    private Coroutine 计时;
 
     public static 旁白系统 实例化;
     /// <summary>
@@ -70,7 +71,7 @@ public class 旁白系统 : MonoBehaviour
         float 行数 = 文本.Length / 24f;
         //取余数
         int n = (int)行数;
-        if ((行数 % 24)!=0)
+        if ((行数 % 1)!=0)
             {
             n += 1;
             }
@@ -84,7 +85,7 @@ public class 旁白系统 : MonoBehaviour
                 n2 = 0;
                 换行文本 += item;
                 n += 1;
-                break;
+                continue;
                 }
             n2 += 1;
             if (n2>=24)
@@ -104,9 +105,12 @@ public class 旁白系统 : MonoBehaviour
 
 
         文本显示.text = 文本;
-        // The panel hides itself when this delay ends. Showing a new line does not cancel an
-        // earlier coroutine.
-        StartCoroutine(显示文本_协程(时间));
+        // The panel hides itself when this delay ends. Showing a new line cancels the earlier delay.
+        if (计时 != null)
+            {
+            StopCoroutine(计时);
+            }
+        计时 = StartCoroutine(显示文本_协程(时间));
         }
     /// <summary>
     /// Shows lines one after another, polling each frame until the panel is inactive before showing

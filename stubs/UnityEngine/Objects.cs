@@ -130,6 +130,7 @@ namespace UnityEngine
     {
         internal bool awoken, started;
         public Coroutine StartCoroutine(IEnumerator routine) => World.StartCoroutine(this, routine);
+        public void StopCoroutine(Coroutine routine) => routine.done = true;
     }
 
     public class ScriptableObject : Object
